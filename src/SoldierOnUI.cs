@@ -18,11 +18,10 @@ public class SoldierOnUI : MonoBehaviour
 
 	public void RemoveSoldierOnUI()
 	{
-		// Decrement happens before the check, so count can be -1 and the label shows it.
 		int count = --SoldiersInGame.countSoldiersOnScene[numSoldier];
 		if (count < 0)
 		{
-			SoldiersInGame.countSoldiersOnScene[numSoldier] = 0;
+			SoldiersInGame.countSoldiersOnScene[numSoldier] = count = 0;
 		}
 		if (count == 0)
 		{
