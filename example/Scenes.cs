@@ -62,7 +62,7 @@ public static class Scenes
 		Add("joystickBG", ui);
 		Add("joystickImage", ui);
 		Add("Joystick", ui).AddComponent<Joystick>();
-		Add("TouchArea", ui).AddComponent<TouchCamera>().cameraNew = Add("Main Camera").AddComponent<CameraNew>();
+		Add("TouchArea", ui).AddComponent<TouchCamera>().cameraNew = Add("Camera").AddComponent<CameraNew>();
 		GameObject coins = Add("Coins", ui);
 		coins.AddComponent<UILabel>().color = new Color(1, 0.8f, 0, 1);
 		coins.AddComponent<TweenColor>();

@@ -225,7 +225,7 @@ public class LevelTests : Game
 	public void DragTurnsTheCamera()
 	{
 		Send("TouchArea", "OnDrag", new Vector2(30, 15));
-		Vector3 turn = O("Main Camera").transform.localEulerAngles;
+		Vector3 turn = O("Camera").transform.localEulerAngles;
 		Assert.Equal(30 / 19.2f * 3, turn.y, 2);
 		Assert.Equal(-15 / 19.2f * 3, turn.x, 2);
 	}
@@ -233,6 +233,7 @@ public class LevelTests : Game
 	[Fact]
 	public void FpsShowsTheSmoothedUnscaledFrameTime()
 	{
+		Assert.Equal(new[] { "1.7 ms (600 fps)" }, Engine.labels);
 		Time.timeScale = 0;
 		Frames(200);
 		Assert.Equal(new[] { "16.7 ms (60 fps)" }, Engine.labels);
