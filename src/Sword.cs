@@ -33,23 +33,37 @@ public class Sword : MonoBehaviour {
 				PlayerHit(other, true);
 				break;
 			case State.OtherFight:
-				audioSword.Play();
-				if (enemy == other.gameObject)
+				// Left to play through, not restarted on every physics step of contact.
+				if (!audioSword.isPlaying)
+					audioSword.Play();
+				if (enemy == other.gameObject && HitReady())
 				{
 					enemy.GetComponent<Health>().TakeDamage(damage);
 				}
 				break;
 			case State.BossFight:
-				audioSword.Play();
+				if (!audioSword.isPlaying)
+					audioSword.Play();
 				BossHit(other);
 				break;
 			case State.KingFight:
-				audioSword.Play();
+				if (!audioSword.isPlaying)
+					audioSword.Play();
 				PlayerHit(other, false);
 				break;
 			case State.NoFight:         
 				break;	
 		}
+	}
+
+	// True at most once every timeBetweenBullets seconds, so a contact that lasts several physics steps
+	// hits once.
+	bool HitReady()
+	{
+		if (Time.time < timer)
+			return false;
+		timer = Time.time + timeBetweenBullets;
+		return true;
 	}
 
 	void PlayerHit(Collider other,bool isPlayer)
@@ -59,7 +73,7 @@ public class Sword : MonoBehaviour {
 		{
 			enemy = other.gameObject;
 			enemyHealth = enemy.GetComponent<Health>();
-			if (enemyHealth == null)
+			if (enemyHealth == null || !HitReady())
 				return;
 			enemyHealth.TakeDamage(damage);
 			
@@ -80,7 +94,6 @@ public class Sword : MonoBehaviour {
 						GetComponent<AudioSource>().Play();
 					}
 
-					// Coins are added on every physics step of contact, not once per swing.
 					CoinsManager.coins += enemyHealth.coins;
 					if (!(enemy.GetComponent<HumanoidController>().enemies.Contains(player)))
 					{
@@ -98,7 +111,7 @@ public class Sword : MonoBehaviour {
 		{
 			enemy = other.gameObject;
 			enemyHealth = enemy.GetComponent<Health>();
-			if (enemyHealth != null)
+			if (enemyHealth != null && HitReady())
 				enemyHealth.TakeDamage(damage);
 		}
 	}
