@@ -43,6 +43,8 @@ public class NativeTextShare : MonoBehaviour {
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 			AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, "Share your high score");
 			currentActivity.Call("startActivity", jChooser);
+			// The chooser takes the focus some frames later; until then the wait below would pass at once.
+			yield return new WaitUntil(() => isFocus == false);
 		}
 		// Returning focus means the share chooser closed, so sharing may start again.
 		yield return new WaitUntil(() => isFocus == true);
