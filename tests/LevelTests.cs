@@ -9,9 +9,9 @@ public class LevelTests : Game
 
 	static Sword Sword { get { return C<Sword>("Sword"); } }
 	static AudioSource Music { get { return C<AudioSource>("Music"); } }
-	static void Touch(string name) { O("Sword").SendMessage("OnTriggerStay", C<Collider>(name)); }
+	static void Contact(string name) { O("Sword").SendMessage("OnTriggerStay", C<Collider>(name)); }
 	// One swing: a contact, then the frames until the sword may hit again (timeBetweenBullets, 0.15 s).
-	static void Hit(string name) { Touch(name); Frames(10); }
+	static void Hit(string name) { Contact(name); Frames(10); }
 	static void Pause() { Send("PauseButton", "OnClick"); }
 
 	[Fact]
@@ -110,9 +110,9 @@ public class LevelTests : Game
 	{
 		Sword.state = Sword.State.PlayerFight;
 		// A contact over several steps of one swing hits once.
-		Touch("Enemy1");
+		Contact("Enemy1");
 		Frames(1);
-		Touch("Enemy1");
+		Contact("Enemy1");
 		Assert.Equal(75, C<Health>("Enemy1").health);
 		Assert.Equal(5, CoinsManager.coins);
 		Frames(10);
