@@ -34,11 +34,11 @@ public class SoldierOnUI : MonoBehaviour
 	void AddSoldierNum()
 	{
 		// Increments a list created in SoldiersInGame.Start, so that must run first.
-		int count2 = ++SoldiersInGame.countSoldiersOnScene[numSoldier];
-		if (count2 > 0)
+		int count = ++SoldiersInGame.countSoldiersOnScene[numSoldier];
+		if (count > 0)
 		{
 			uiTexture.color = new Color32(255, 255, 255, 255);
 		}
-		label.text = "x " + count2;
+		label.text = "x " + count;
 	}
 }
