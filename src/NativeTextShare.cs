@@ -25,10 +25,10 @@ public class NativeTextShare : MonoBehaviour {
 		// Blocks a second share sheet while one is still open.
 		if (isProcessing)
 			return;
-		StartCoroutine(ShareTextInAnroid());
+		StartCoroutine(ShareTextInAndroid());
 	}
 
-	public IEnumerator ShareTextInAnroid()
+	public IEnumerator ShareTextInAndroid()
 	{
 		isProcessing = true;
 		// Android intents exist only on device; in the editor the coroutine just waits for focus.
